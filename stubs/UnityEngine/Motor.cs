@@ -74,12 +74,13 @@ namespace UnityEngine {
 					Llamar(b, "Update");
 				}
 			}
+			// Coroutines stop with their object.
+			corrutinas.RemoveAll(c => c.terminada || c.dueno.destruido || !c.dueno.gameObject.activeInHierarchy);
 			foreach (Coroutine c in corrutinas.ToList()) {
-				if (!c.terminada && c.dueno.gameObject.activeInHierarchy && !c.dueno.destruido && c.Lista) {
+				if (!c.terminada && c.Lista) {
 					c.Avanzar();
 				}
 			}
-			corrutinas.RemoveAll(c => c.terminada || !c.dueno.gameObject.activeInHierarchy);
 			foreach (GameObject o in destruir.OfType<GameObject>().ToList()) {
 				o.transform.SetParent(null, false);
 				Quitar(o);
