@@ -188,10 +188,7 @@ namespace UnityEngine {
 		public Rect rect { get { return new Rect { width = tamano.x, height = tamano.y }; } }
 	}
 
-	public class YieldInstruction {
-	}
-
-	public class WaitForSeconds : YieldInstruction {
+	public class WaitForSeconds {
 		internal float segundos;
 
 		public WaitForSeconds(float seconds) {
@@ -199,7 +196,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public sealed class Coroutine : YieldInstruction {
+	public sealed class Coroutine {
 		internal IEnumerator rutina;
 		internal MonoBehaviour dueno;
 		internal bool terminada;
