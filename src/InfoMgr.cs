@@ -352,9 +352,9 @@ public class InfoMgr : MonoBehaviour {
 		// back to the same spot.
 		posIniY = (Screen.height * 0.5f) * -1f - panel.GetComponent<RectTransform>().sizeDelta.y;
 
-		panel.transform.localPosition = new Vector3(panel.transform.position.x, posIniY, panel.transform.position.z);
+		panel.transform.localPosition = new Vector3(panel.transform.localPosition.x, posIniY, panel.transform.localPosition.z);
 
-		Vector3 posAFin = new Vector3(0f, 0f, panel.transform.position.z);
+		Vector3 posAFin = new Vector3(0f, 0f, panel.transform.localPosition.z);
 
 		StartCoroutine(AnimarPanel(panel.transform.localPosition, posAFin, panel, tiempoAniPanel));
 	}
@@ -381,8 +381,8 @@ public class InfoMgr : MonoBehaviour {
 	IEnumerator OcultarPanelConTiempo(GameObject panel) {
 		yield return new WaitForSeconds(tiempoAniPanel);
 		panel.SetActive(false);
-		// Clears the shared flag even if the other window was opened meanwhile.
-		estaVentanaAbierta = false;
+		// The other window may have been opened meanwhile.
+		estaVentanaAbierta = estaVentanaImagenAbierta || estaVentanaTextoAbierta;
 	}
  
 	/// <summary>

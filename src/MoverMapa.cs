@@ -127,12 +127,11 @@ public class MoverMapa : MonoBehaviour {
 	Limites ObtenerLimitesMapa() {
 		Limites limites = new Limites();
 		// Half map width minus half view width; e.g. map 40 wide and view half-width 8 gives a
-		// range of -12..12. If the view is wider than the map, positive becomes less than negative
-		// and the map cannot stay still.
-		limites.xPositivo = boxCollRefereencia.x - CamaraManager.instance.limitesBordeCamara.x;
+		// range of -12..12. A view wider than the map keeps it at the centre.
+		limites.xPositivo = Mathf.Max(0f, boxCollRefereencia.x - CamaraManager.instance.limitesBordeCamara.x);
 		limites.xNegativo = -limites.xPositivo;
 
-		limites.yPositivo = boxCollRefereencia.y - CamaraManager.instance.limitesBordeCamara.y;
+		limites.yPositivo = Mathf.Max(0f, boxCollRefereencia.y - CamaraManager.instance.limitesBordeCamara.y);
 		limites.yNegativo = -limites.yPositivo;
 
 		return limites;

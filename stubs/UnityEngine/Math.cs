@@ -76,6 +76,10 @@ namespace UnityEngine {
 			return Math.Abs(f);
 		}
 
+		public static float Max(float a, float b) {
+			return a > b ? a : b;
+		}
+
 		public static float Lerp(float a, float b, float t) {
 			return a + (b - a) * Clamp(t, 0f, 1f);
 		}
