@@ -145,7 +145,7 @@ public class PruebasMapa : Prueba {
 	[Fact]
 	public void LaVentanaDeImagenEntraDesdeAbajoConSuPieYSuTamano() {
 		Mapa();
-		// The canvas at the screen's centre in world units, away from the origin.
+		// The canvas where Unity puts it, at the screen's centre, away from the origin.
 		O("Canvas").transform.position = new Vector3(960f, 540f, 0f);
 		C("click Txt_1", "wait 3", "click Img_1");
 		Assert.Equal(0f, Pos("PanelImagen").x);

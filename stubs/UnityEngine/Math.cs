@@ -77,7 +77,7 @@ namespace UnityEngine {
 		}
 
 		public static float Max(float a, float b) {
-			return a > b ? a : b;
+			return Math.Max(a, b);
 		}
 
 		public static float Lerp(float a, float b, float t) {
