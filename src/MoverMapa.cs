@@ -34,7 +34,7 @@ public class MoverMapa : MonoBehaviour {
 	/// <summary>
 	/// The box coll referencia.
 	/// </summary>
-	private Vector3 boxCollRefereencia;
+	private Vector3 boxCollReferencia;
 
 	/// <summary>
 	/// The pos punter pantalla.
@@ -58,7 +58,7 @@ public class MoverMapa : MonoBehaviour {
 	/// </summary>
 	void Start() {
 		// Half the collider size gives the map's extents from its centre.
-		boxCollRefereencia = GetComponent<BoxCollider>().size * 0.5f;
+		boxCollReferencia = GetComponent<BoxCollider>().size * 0.5f;
 
 		// Camera edges must be known before the map bounds that depend on them.
 		CamaraManager.instance.ActualizarLimitesCamara();
@@ -128,10 +128,10 @@ public class MoverMapa : MonoBehaviour {
 		Limites limites = new Limites();
 		// Half map width minus half view width; e.g. map 40 wide and view half-width 8 gives a
 		// range of -12..12. A view wider than the map keeps it at the centre.
-		limites.xPositivo = Mathf.Max(0f, boxCollRefereencia.x - CamaraManager.instance.limitesBordeCamara.x);
+		limites.xPositivo = Mathf.Max(0f, boxCollReferencia.x - CamaraManager.instance.limitesBordeCamara.x);
 		limites.xNegativo = -limites.xPositivo;
 
-		limites.yPositivo = Mathf.Max(0f, boxCollRefereencia.y - CamaraManager.instance.limitesBordeCamara.y);
+		limites.yPositivo = Mathf.Max(0f, boxCollReferencia.y - CamaraManager.instance.limitesBordeCamara.y);
 		limites.yNegativo = -limites.yPositivo;
 
 		return limites;
