@@ -170,7 +170,7 @@ public class InfoMgr : MonoBehaviour {
 
 		// Unknown ids show a message instead of opening a window.
 		if (dicSpritesImagenes.ContainsKey(id)) {
-			Sprite s = new Sprite();
+			Sprite s;
 			dicSpritesImagenes.TryGetValue(id, out s);
 		
 			if (s != null) {
@@ -305,7 +305,7 @@ public class InfoMgr : MonoBehaviour {
 	/// </summary>
 	/// <returns>The texto informacion.</returns>
 	string BuscarTextoInformacion(int id) {
-		TextAsset txtAsset = ((TextAsset)Resources.Load("txt/" + id));
+		TextAsset txtAsset = (TextAsset)Resources.Load("txt/" + id);
 
 		if (txtAsset != null && txtAsset.text != string.Empty) {
 			return txtAsset.text;

@@ -102,9 +102,7 @@ public class MoverMapa : MonoBehaviour {
 	/// </summary>
 	/// <param name="pos">Position.</param>
 	public void ActualizarPosicionMapa(Vector3 pos) {
-		Vector3 nuevaPos = Vector3.zero;
-
-		nuevaPos = this.transform.position;
+		Vector3 nuevaPos = this.transform.position;
 
 		// Bounds are symmetric around the origin.
 		nuevaPos.x = Mathf.Clamp(pos.x, limiteMapa.xNegativo, limiteMapa.xPositivo);
