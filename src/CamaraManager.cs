@@ -98,7 +98,7 @@ public class CamaraManager : MonoBehaviour {
 	Vector2 ObtenerLimitesCamara() {
 		// The bottom-left screen corner in world space; taking absolute values gives half the
 		// visible width and height, assuming the camera is centred on the world origin.
-		Vector2 limites = Camera.main.ScreenToWorldPoint(new Vector3(0f,0f,0f));
+		Vector2 limites = Camera.main.ScreenToWorldPoint(Vector3.zero);
 
 		limites = new Vector2(Mathf.Abs(limites.x),Mathf.Abs(limites.y));
 		return limites;
